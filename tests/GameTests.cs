@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using UnityEngine;
-using UnityEngine.Advertisements;
 using UnityEngine.Purchasing;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -29,6 +28,7 @@ public class GameTests
     static string Text(string name) => Get<Text>(name).text;
     static string Scene => SceneManager.GetActiveScene().name;
     static void Crash(string scene) { Load(scene); Run("hit DronePos Wall", "frames 1"); }
+    static void OpenAdOffer() { PlayerPrefs.SetInt("slowSpeed", 0); Crash("1"); Run("click SlowSpeed SlowSpeedVoid", "frames 1"); }
 
     [Fact]
     public void LevelSelect_OpensLevel1_LocksLevel2()
@@ -187,9 +187,7 @@ public class GameTests
     [Fact]
     public void SlowSpeed_NoneLeft_ShowsAdOffer()
     {
-        PlayerPrefs.SetInt("slowSpeed", 0);
-        Crash("1");
-        Run("click SlowSpeed SlowSpeedVoid", "frames 1");
+        OpenAdOffer();
         Assert.True(Find("AdOffer").activeSelf);
         Assert.Equal("Watch video to get 2 \"slow speed\"", Text("AdText"));
         Assert.True(Find("SlowSpeed").activeSelf);
@@ -201,9 +199,8 @@ public class GameTests
     [InlineData("Failed", 0)]
     public void RewardedAd_OnlyFinishedGivesTwo_EachHidesOffer(string result, int slowSpeeds)
     {
-        PlayerPrefs.SetInt("slowSpeed", 0);
-        Crash("1");
-        Run("click SlowSpeed SlowSpeedVoid", "frames 1", "ad " + result, "click AdOffer ShowAd");
+        OpenAdOffer();
+        Run("ad " + result, "click AdOffer ShowAd");
         Assert.False(Find("AdOffer").activeSelf);
         Assert.Equal(slowSpeeds, PlayerPrefs.GetInt("slowSpeed"));
         Assert.Equal("Slow speed: " + slowSpeeds, Text("SlowSpeedText"));
@@ -212,9 +209,8 @@ public class GameTests
     [Fact]
     public void RewardedAd_Offline_ShowsCheckInternetFor2Seconds()
     {
-        PlayerPrefs.SetInt("slowSpeed", 0);
-        Crash("1");
-        Run("click SlowSpeed SlowSpeedVoid", "frames 1", "online no", "click AdOffer ShowAd");
+        OpenAdOffer();
+        Run("online no", "click AdOffer ShowAd");
         Assert.False(Find("AdOffer").activeSelf);
         Run("frames 90");
         Assert.True(Find("CheckInternet").activeSelf);
