@@ -76,8 +76,7 @@ public static class Commands
                 MonoBehaviour m => $"  {m.GetType().Name}: "
                     + string.Join(", ", m.GetType().GetFields().Select(f => f.Name + " " + Format(f.GetValue(m)))),
                 Rigidbody r => "  Rigidbody: kinematic " + r.isKinematic,
-                AudioSource a => $"  AudioSource{(a.enabled ? "" : " (disabled)")}: pitch {a.pitch}",
-                Behaviour b => $"  {b.GetType().Name}{(b.enabled ? "" : " (disabled)")}",
+                Behaviour b => $"  {b.GetType().Name}{(b.enabled ? "" : " (disabled)")}{(b is AudioSource a ? ": pitch " + a.pitch : "")}",
                 _ => "  " + c.GetType().Name,
             });
     }
