@@ -43,13 +43,14 @@ public class Crash : MonoBehaviour {
 	{
 
 		if (other.tag != "Dot") {
-			GameObject.Find ("DroneTransform").GetComponent<DroneScript> ().Crash ();
+			DroneScript drone = GameObject.Find ("DroneTransform").GetComponent<DroneScript> ();
+			drone.StartCoroutine (drone.Crash ());
 		}
 	}
 
 	void Trick()
 	{
-		if (i <= 12) {
+		if (i < 12) {
 			r.z += 30.0f;
 
 			i += 1;

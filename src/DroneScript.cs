@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -88,10 +89,10 @@ public class DroneScript : MonoBehaviour {
 	{
         if (other.gameObject.name == lastPoint.gameObject.name)
 		{
-			EndOfWay ();
+			StartCoroutine (EndOfWay ());
 		}
 	}
-	public void EndOfWay()
+	public IEnumerator EndOfWay()
 	{
 		
 		EndOfWayBool = true;
@@ -101,6 +102,7 @@ public class DroneScript : MonoBehaviour {
 		float f = 0;
 		do {
 			f += Time.fixedDeltaTime;
+			yield return new WaitForFixedUpdate ();
 		} while(f<20);
 		
 		if (SceneManager.GetActiveScene ().name.Length == 1) {
@@ -127,7 +129,7 @@ public class DroneScript : MonoBehaviour {
 			}
 		}
 	}
-	public void Crash()
+	public IEnumerator Crash()
 	{
 		EndOfWayBool = true;
 		GameObject.Find ("News").GetComponent<Text> ().text = "crash";
@@ -138,6 +140,7 @@ public class DroneScript : MonoBehaviour {
         do
         {
             f += Time.fixedDeltaTime;
+            yield return new WaitForFixedUpdate();
         } while (f < 20);
 
         for(int i = 0; i < afterCrahsUI.Length; i++)

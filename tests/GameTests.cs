@@ -27,7 +27,7 @@ public class GameTests
     static T Get<T>(string name) => Find(name).GetComponent<T>();
     static string Text(string name) => Get<Text>(name).text;
     static string Scene => SceneManager.GetActiveScene().name;
-    static void Crash(string scene) { Load(scene); Run("hit DronePos Wall", "frames 1"); }
+    static void Crash(string scene) { Load(scene); Run("hit DronePos Wall", "frames 1001"); }
     static void OpenAdOffer() { PlayerPrefs.SetInt("slowSpeed", 0); Crash("1"); Run("click SlowSpeed SlowSpeedVoid", "frames 1"); }
 
     [Fact]
@@ -126,10 +126,11 @@ public class GameTests
     {
         if (build != null) SceneManager.scenes = build.Split(',');
         Load(scene);
-        Run("hit DroneTransform Finish");
+        Run("hit DroneTransform Finish", "frames 999");
         Assert.Equal("win", Text("News"));
         Assert.Equal(1, PlayerPrefs.GetInt("Level" + scene));
-        Run("frames 1");
+        Assert.Equal(scene, Scene);
+        Run("frames 2");
         Assert.Equal(next, Scene);
     }
 
@@ -142,10 +143,12 @@ public class GameTests
         Assert.False(Find("SlowSpeed").activeSelf);
         Run("hit DronePos Wall");
         var at = Find("DroneTransform").transform.position;
-        Run("frames 10");
+        Run("frames 999");
         Assert.Equal(at, Find("DroneTransform").transform.position);
         Assert.Equal("crash", Text("News"));
         Assert.True(Get<Animator>("Camera").enabled);
+        Assert.False(Find("SlowSpeed").activeSelf);
+        Run("frames 1");
         Assert.True(Find("SlowSpeed").activeSelf && Find("SkipLevel").activeSelf);
     }
 
@@ -153,8 +156,8 @@ public class GameTests
     public void TrackActions_FlipRollsOver_CollapseDropsOnlyForDrone()
     {
         Load("1");
-        Run("hit FlipZone DronePos", "frames 14");
-        Assert.Equal(390, Find("RacingDrone").transform.localEulerAngles.z);
+        Run("hit FlipZone DronePos", "frames 13");
+        Assert.Equal(360, Find("RacingDrone").transform.localEulerAngles.z);
         Assert.False(Get<Crash>("DronePos").flip);
         Run("hit CollapseZone Wall");
         Assert.True(Get<Rigidbody>("Bridge").isKinematic);

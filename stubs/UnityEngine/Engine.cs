@@ -156,6 +156,9 @@ namespace UnityEngine
         }
     }
 
+    // Each frame runs one fixed step, so a coroutine's yield waits for the next one.
+    public class WaitForFixedUpdate { }
+
     public class Transform : Component
     {
         public Vector3 position;
