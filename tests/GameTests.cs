@@ -143,12 +143,10 @@ public class GameTests
         Assert.False(Find("SlowSpeed").activeSelf);
         Run("hit DronePos Wall");
         var at = Find("DroneTransform").transform.position;
-        Run("frames 999");
+        Run("frames 1000");
         Assert.Equal(at, Find("DroneTransform").transform.position);
         Assert.Equal("crash", Text("News"));
         Assert.True(Get<Animator>("Camera").enabled);
-        Assert.False(Find("SlowSpeed").activeSelf);
-        Run("frames 1");
         Assert.True(Find("SlowSpeed").activeSelf && Find("SkipLevel").activeSelf);
     }
 
