@@ -8,7 +8,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each job through the example's scenes, commands and the engine's frames, from clean state.
+// The game, a feature a test, through the example's scenes, commands and the engine's frames, from clean state.
 public class GameTests
 {
     public GameTests()
